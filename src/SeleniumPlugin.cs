@@ -61,7 +61,7 @@ public static class Patches
 				// Vertices outside the grid are skipped, so a brush near the edge only changes the
 				// part that lies on this heightmap; without square, the brush is a circle measured
 				// in vertex units.
-				if ((square || (double)Vector2.Distance(center, new Vector2(j, i)) <= scaledRadius) && j >= 0 && i >= 0 && j < gridWidth && i < gridWidth)
+				if ((square || Vector2.Distance(center, new Vector2(j, i)) <= scaledRadius) && j >= 0 && i >= 0 && j < gridWidth && i < gridWidth)
 				{
 				float y = localPos.y;
 				if (playerModifiction)
@@ -72,8 +72,7 @@ public static class Patches
 					// levelOnly.
 					y = levelOnly[i * gridWidth + j] = Mathf.Clamp(y, baseHeight - SeleniumPlugin.Settings.DepthLimit.Value, baseHeight + SeleniumPlugin.Settings.DepthLimit.Value);
 				}
-				var setHeightParams = new object[] { j, i, y };
-				SetHeight.Invoke(__instance, setHeightParams);
+				SetHeight.Invoke(__instance, new object[] { j, i, y });
 				}
 			}
 		}
