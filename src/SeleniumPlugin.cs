@@ -63,16 +63,16 @@ public static class Patches
 				// in vertex units.
 				if ((square || Vector2.Distance(center, new Vector2(j, i)) <= scaledRadius) && j >= 0 && i >= 0 && j < gridWidth && i < gridWidth)
 				{
-				float y = localPos.y;
-				if (playerModifiction)
-				{
-					float baseHeight = baseHeights[i * gridWidth + j];
-					// Player edits stay within DepthLimit of the base height, e.g. base 10 with
-					// limit 32 allows heights from -22 to 42; the clamped value is also stored in
-					// levelOnly.
-					y = levelOnly[i * gridWidth + j] = Mathf.Clamp(y, baseHeight - SeleniumPlugin.Settings.DepthLimit.Value, baseHeight + SeleniumPlugin.Settings.DepthLimit.Value);
-				}
-				SetHeight.Invoke(__instance, new object[] { j, i, y });
+					float y = localPos.y;
+					if (playerModifiction)
+					{
+						float baseHeight = baseHeights[i * gridWidth + j];
+						// Player edits stay within DepthLimit of the base height, e.g. base 10 with
+						// limit 32 allows heights from -22 to 42; the clamped value is also stored in
+						// levelOnly.
+						y = levelOnly[i * gridWidth + j] = Mathf.Clamp(y, baseHeight - SeleniumPlugin.Settings.DepthLimit.Value, baseHeight + SeleniumPlugin.Settings.DepthLimit.Value);
+					}
+					SetHeight.Invoke(__instance, new object[] { j, i, y });
 				}
 			}
 		}
